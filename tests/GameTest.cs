@@ -93,9 +93,13 @@ public abstract class GameTest : IDisposable
         return pRules[Array.IndexOf(pNames, pA) * 2 + 1] - '0' == Array.IndexOf(pNames, pB) ? 1 : 0;
     }
 
+    /// <summary>
+    /// Restores the console; a script's exception, which the engine logs, fails the test.
+    /// </summary>
     public void Dispose()
     {
         Console.SetOut(_console);
         File.Delete(_prefsPath);
+        Assert.DoesNotContain("Exception", Log);
     }
 }
