@@ -69,14 +69,11 @@ namespace DG.Tweening
         {
             _elapsed = _elapsed < 0 ? 0 : _elapsed + pSeconds;
             float total = _loops < 0 ? float.PositiveInfinity : _duration * _loops;
-            int loop = _duration > 0 ? (int)(Math.Min(_elapsed, total) / _duration) : 0;
-            float time = _elapsed >= total ? _duration : Math.Min(_elapsed, total) - loop * _duration;
-            if (_elapsed >= total)
-            {
-                loop = _loops - 1;
-            }
+            bool complete = _elapsed >= total;
+            int loop = complete ? _loops - 1 : _duration > 0 ? (int)(_elapsed / _duration) : 0;
+            float time = complete ? _duration : _elapsed - loop * _duration;
             Goto(_loopType == LoopType.Yoyo && loop % 2 == 1 ? _duration - time : time);
-            return _elapsed < total;
+            return !complete;
         }
 
         /// <summary>

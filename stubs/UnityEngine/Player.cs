@@ -162,7 +162,8 @@ namespace UnityEngine
 
         private static string Pixel(Vector3 pWorld)
         {
-            Vector3 pixel = Camera.main == null ? pWorld : Camera.main.WorldToScreenPoint(pWorld);
+            Camera camera = Camera.main;
+            Vector3 pixel = camera == null ? pWorld : camera.WorldToScreenPoint(pWorld);
             return "(" + Math.Round(pixel.x) + ", " + Math.Round(pixel.y) + ")";
         }
 
