@@ -121,10 +121,12 @@ public class GenericPopupScreen : MonoBehaviour
 
     public void Enter()
     {
+        // Raised only when the popup was hidden, as Hide lowers it only once.
+        if (!_visible)
+        {
+            MainMenuController.FRONT_INDEX++;
+        }
         _visible = true;
-        // Each Enter raises the shared counter even when the popup is already showing, but Hide
-        // lowers it only once, so showing twice in a row leaves the counter one higher.
-        MainMenuController.FRONT_INDEX++;
         _canvas.sortingOrder = MainMenuController.FRONT_INDEX;
         _background.enabled = true;
 

@@ -28,11 +28,12 @@ public class PopupHistoryReloadTests : GameTest
     }
 
     [Fact]
-    public void OkPopupShowsOkAloneAndHidingItAgainLeavesTheIndex()
+    public void OkPopupShowsOkAloneAndShowingOrHidingItAgainLeavesTheIndex()
     {
         Start();
         bool pressed = false;
 
+        GenericPopupScreen.Instance.ShowOkPopUp("Saving", true);
         GenericPopupScreen.Instance.ShowOkPopUp("Saved", true, () => pressed = true);
         string shown = Play("wait 0.1");
         Play("click OkButton");
