@@ -22,7 +22,7 @@ public class MenuIngameState : MenuState
         // The screen is found with a scene search, so it must exist in the loaded scene when
         // LoadState runs.
         _screen = GameObject.FindObjectOfType<MenuIngameScreen>();
-        ((MenuIngameScreen)_screen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()

@@ -19,7 +19,7 @@ public class MenuInitialState : MenuState
     public override void LoadState()
     {
         _screen = GameObject.FindObjectOfType<MenuInitialScreen>();
-        ((MenuInitialScreen)_screen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()
@@ -38,7 +38,7 @@ public class MenuInitialState : MenuState
         ((MenuInitialScreen)_screen).PressToAdvanceButton.onClick.AddListener(OnPressAnyButtonPressed);
         ((MenuInitialScreen)_screen).QuitGameButton.onClick.AddListener(OnExitButtonPressed);
 
-        ((MenuInitialScreen)_screen).SelectInitialButton();
+        _screen.SelectInitialButton();
 
         base.OnEnter();
     }

@@ -19,7 +19,7 @@ public class MenuInstructionsState : MenuState
     public override void LoadState()
     {
         _screen = GameObject.FindObjectOfType<MenuInstructionsScreen>();
-        ((MenuInstructionsScreen)_screen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()

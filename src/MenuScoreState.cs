@@ -19,7 +19,7 @@ public class MenuScoreState : MenuState
     public override void LoadState()
     {
         _screen = GameObject.FindObjectOfType<MenuScoreScreen>();
-        ((MenuScoreScreen)_screen).SelectInitialButton();
+        _screen.SelectInitialButton();
     }
 
     public override void OnExecute()

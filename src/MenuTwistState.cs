@@ -18,7 +18,7 @@ public class MenuTwistState : MenuState {
 		// Runs from the base constructor, so the MenuTwistScreen must already exist in the scene
 		// when this state is built.
 		_screen = GameObject.FindObjectOfType<MenuTwistScreen>();
-        ((MenuTwistScreen)_screen).SelectInitialButton();
+        _screen.SelectInitialButton();
 	}
 
 	public override void OnExecute()
