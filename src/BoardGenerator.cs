@@ -82,7 +82,6 @@ public class BoardGenerator : MonoBehaviour
 
     private float GetInitialX()
     {
-        float result = 0;
         float middlePoint = this.transform.position.x;
         // Grid width is the cells plus the gaps between them: 3 cells of 1 with 0.5 padding gives
         // 4.
@@ -90,21 +89,16 @@ public class BoardGenerator : MonoBehaviour
 
         // Starts half the grid left of centre, then half a cell back so the value is the first
         // cell's centre: with the numbers above, x minus 1.5.
-        result = middlePoint - (totalLength / 2f) + (_objectSideLength / 2f);
-
-        return result;
+        return middlePoint - (totalLength / 2f) + (_objectSideLength / 2f);
     }
 
     private float GetInitialY()
     {
-        float result = 0;
         float middlePoint = this.transform.position.y;
         float totalLength = _sideLength * _objectSideLength + (_sideLength - 1) * (_paddingLength);
 
         // Mirror of GetInitialX: the first row's centre sits half a grid above centre minus half a
         // cell.
-        result = middlePoint + (totalLength / 2f) - (_objectSideLength / 2f);
-
-        return result;
+        return middlePoint + (totalLength / 2f) - (_objectSideLength / 2f);
     }
 }

@@ -52,7 +52,7 @@ public class LineConnector : MonoBehaviour
         }
         else
         {
-            tempVectorEnd = positionB.position; ;
+            tempVectorEnd = positionB.position;
         }
 
         // Rotate 

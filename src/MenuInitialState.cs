@@ -75,7 +75,6 @@ public class MenuInitialState : MenuState
 
     private string GetGuestName()
     {
-        string result = "and: " + PersistanceController.GetGuestName();
-        return result;
+        return "and: " + PersistanceController.GetGuestName();
     }
 }

@@ -238,23 +238,17 @@ public class ScoreManager : MonoBehaviour
 
     private string GetCurrentShapeRules()
     {
-        string pShapeRules = PersistanceController.GetStringValue(SHAPE_RULES_KEY, DEFAULT_SHAPE_RULES);
-
-        return pShapeRules;
+        return PersistanceController.GetStringValue(SHAPE_RULES_KEY, DEFAULT_SHAPE_RULES);
     }
 
     private string GetCurrentFillRules()
     {
-        string pFillRules = PersistanceController.GetStringValue(FILL_RULES_KEY, DEFAULT_FILL_RULES);
-
-        return pFillRules;
+        return PersistanceController.GetStringValue(FILL_RULES_KEY, DEFAULT_FILL_RULES);
     }
 
     private string GetCurrentColorRules()
     {
-        string pColorRules = PersistanceController.GetStringValue(COLOR_RULES_KEY, DEFAULT_COLOR_RULES);
-
-        return pColorRules;
+        return PersistanceController.GetStringValue(COLOR_RULES_KEY, DEFAULT_COLOR_RULES);
     }
 
     /// <summary>
