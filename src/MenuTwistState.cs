@@ -50,7 +50,7 @@ public class MenuTwistState : MenuState {
         PersistanceController.SaveGuestName(((MenuTwistScreen)_screen).GuestNameInputField.text);
         PersistanceController.SaveInstructions(((MenuTwistScreen)_screen).InstructionsInputField.text);
 
-        ChangeState("MenuInitialState");
+        ChangeState(MenuInitialState.STATE_NAME);
     }
 
 

@@ -158,7 +158,7 @@ public class ScoreManager : MonoBehaviour
         if (_matchesDone >= _boardGenerator.GetNumberElements() / 2)
         {
             // go to the score menu
-            MainMenuController.Instance.ChangeState("MenuScoreState");
+            MainMenuController.Instance.ChangeState(MenuScoreState.STATE_NAME);
         }
     }
 
