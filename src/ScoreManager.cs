@@ -322,27 +322,27 @@ public class ScoreManager : MonoBehaviour
 
     public DynamicShape.Shape GetRespectiveShape(DynamicShape.Shape pShape)
     {
-        int iterator = (int)pShape * 2;
-        string shapeRuleInt = _currentShapeRules.Substring(iterator + 1, 1);
-        int intShape = int.Parse(shapeRuleInt);
+        int index = (int)pShape * 2;
+        string shapeRule = _currentShapeRules.Substring(index + 1, 1);
+        int intShape = int.Parse(shapeRule);
 
         return (DynamicShape.Shape)intShape;
     }
 
     public DynamicShape.Fill GetRespectiveFill(DynamicShape.Fill pFill)
     {
-        int iterator = (int)pFill * 2;
-        string fillRuleInt = _currentFillRules.Substring(iterator + 1, 1);
-        int intFill = int.Parse(fillRuleInt);
+        int index = (int)pFill * 2;
+        string fillRule = _currentFillRules.Substring(index + 1, 1);
+        int intFill = int.Parse(fillRule);
 
         return (DynamicShape.Fill)intFill;
     }
 
     public DynamicShape.OutlineColor GetRespectiveColor(DynamicShape.OutlineColor pColor)
     {
-        int iterator = (int)pColor * 2;
-        string colorRuleInt = _currentColorRules.Substring(iterator + 1, 1);
-        int intColor = int.Parse(colorRuleInt);
+        int index = (int)pColor * 2;
+        string colorRule = _currentColorRules.Substring(index + 1, 1);
+        int intColor = int.Parse(colorRule);
 
         return (DynamicShape.OutlineColor)intColor;
     }
